@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Grays while pressed. On release it sets arcade mode and resets the timer before starting the
+/// game.
+/// </summary>
+public class OnArcadeClick : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        gameObject.GetComponent<GUIText>().color = Color.gray;
+    }
+
+    void OnMouseUp()
+    {
+        gameObject.GetComponent<GUIText>().color = Color.white;
+        GameContext.gameMode = GameContext.ARCADE;
+
+        MenuGame.Instance.MTimer.Reset();
+        GameManager.Instance.StartArcade();
+    }
+}
