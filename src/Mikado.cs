@@ -48,7 +48,7 @@ public class Mikado : MonoBehaviour
         if (GameContext.isFrezzeGame || isMoved) return;
 
         // This text shows on every release in pick-a-loser, before the cancel check below.
-        if(GameContext.gameMode == GameContext.PICKALOSER)
+        if(GameContext.gameMode == GameContext.MODE_PICKALOSER)
         {
             MenuGame.Instance.ShowText("NEXT PLAYER", Color.white);
         }
@@ -75,7 +75,7 @@ public class Mikado : MonoBehaviour
             Move(this);
 
             // Pick-a-loser shows no score popup.
-            if (GameContext.gameMode != GameContext.PICKALOSER)
+            if (GameContext.gameMode != GameContext.MODE_PICKALOSER)
                 MenuGame.Instance.ShowScore(point, Input.mousePosition);
             PickUpSingle();
 
@@ -94,7 +94,7 @@ public class Mikado : MonoBehaviour
         SoundManager.Instance.PlayMove();
         switch (GameContext.gameMode)
         {
-            case GameContext.SINGLE:
+            case GameContext.MODE_SINGLE:
                 GameContext.scoreSingle += point;
                 GameManager.Instance.TResult.text = "Score: " + GameContext.scoreSingle;
 
@@ -115,7 +115,7 @@ public class Mikado : MonoBehaviour
                     GameManager.Instance.ContinueSingle();
                 }
                 break;
-            case GameContext.ARCADE :
+            case GameContext.MODE_ARCADE :
 				// The arcade timer starts on the first clean pick, not when the mode starts.
 				if (!MenuGame.Instance.MTimer.isActiveTimer)
 				{
@@ -138,7 +138,7 @@ public class Mikado : MonoBehaviour
                     GameManager.Instance.ContinueArcade();
                 }
                 break;
-            case GameContext.COMPLETE :
+            case GameContext.MODE_COMPLETE :
                 MenuGame.Instance.MComplete.PickMikado(this);
                 break;
         }
@@ -150,8 +150,8 @@ public class Mikado : MonoBehaviour
         // turn.
         switch (GameContext.gameMode)
         {
-            case GameContext.SINGLE:
-            case GameContext.ARCADE:
+            case GameContext.MODE_SINGLE:
+            case GameContext.MODE_ARCADE:
                 GameContext.isFrezzeGame = true;
                 MenuGame.Instance.MenuEndGame.SetActive(true);
 
@@ -160,7 +160,7 @@ public class Mikado : MonoBehaviour
                 MenuGame.Instance.ShowText("YOU LOSE", Color.red);
                 SoundManager.Instance.PlayGameOver();
                 break;
-            case GameContext.COMPLETE:
+            case GameContext.MODE_COMPLETE:
                 GameContext.isFrezzeGame = true;
                 MenuGame.Instance.MComplete.NextPlayer();
                 SoundManager.Instance.PlayMove();
@@ -211,7 +211,7 @@ public class Mikado : MonoBehaviour
 
         // In pick-a-loser, moving the 20-point stick loses, whether it was picked directly or
         // carried along.
-        if (mk.point == 20 && GameContext.gameMode == GameContext.PICKALOSER)
+        if (mk.point == 20 && GameContext.gameMode == GameContext.MODE_PICKALOSER)
         {
             GameContext.isFrezzeGame = true;
 

@@ -14,7 +14,7 @@ public class OnArcadeClick : MonoBehaviour
     void OnMouseUp()
     {
         gameObject.GetComponent<GUIText>().color = Color.white;
-        GameContext.gameMode = GameContext.ARCADE;
+        GameContext.gameMode = GameContext.MODE_ARCADE;
 
         MenuGame.Instance.MTimer.Reset();
         GameManager.Instance.StartArcade();

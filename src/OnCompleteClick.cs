@@ -13,7 +13,7 @@ public class OnCompleteClick : MonoBehaviour
     void OnMouseUp()
     {
         gameObject.GetComponent<GUIText>().color = Color.white;
-        GameContext.gameMode = GameContext.COMPLETE;
+        GameContext.gameMode = GameContext.MODE_COMPLETE;
 
         MenuGame.Instance.OffAllMenu();
         MenuGame.Instance.MenuCompleteNumPlayers.SetActive(true);

@@ -12,7 +12,7 @@ public class OnNextPlayerClick : MonoBehaviour
         gameObject.GetComponent<GUIText>().color = Color.white;
 
         // Only complete mode reacts. In other modes the press just restores the text color.
-        if (GameContext.gameMode == GameContext.COMPLETE)
+        if (GameContext.gameMode == GameContext.MODE_COMPLETE)
         {
             MenuGame.Instance.MComplete.OnNextPlayerClick();
         }

@@ -15,7 +15,7 @@ public class OnPickALoserClick : MonoBehaviour
     {
         gameObject.GetComponent<GUIText>().color = Color.white;
         MenuGame.Instance.OffAllMenu();
-        GameContext.gameMode = GameContext.PICKALOSER;
+        GameContext.gameMode = GameContext.MODE_PICKALOSER;
         GameManager.Instance.StartPickALoser();
     }
 }

@@ -17,16 +17,16 @@ public class OnPlayerAgainClick : MonoBehaviour
         // Restarts the mode last played. Any other mode value starts nothing.
         switch (GameContext.gameMode)
         {
-            case GameContext.SINGLE :
+            case GameContext.MODE_SINGLE :
                 GameManager.Instance.StartSingleGame();
                 break;
-            case GameContext.ARCADE:
+            case GameContext.MODE_ARCADE:
             GameManager.Instance.StartArcade();
                 break;
-            case GameContext.COMPLETE:
+            case GameContext.MODE_COMPLETE:
             GameManager.Instance.StartComplete();
                 break;
-            case GameContext.PICKALOSER:
+            case GameContext.MODE_PICKALOSER:
             GameManager.Instance.StartPickALoser();
                 break;
         }

@@ -14,7 +14,7 @@ public class OnSingleClick : MonoBehaviour
         // Hides only the main menu, then starts single mode.
         MenuGame.Instance.MenuMain.SetActive(false);
 
-        GameContext.gameMode = GameContext.SINGLE;
+        GameContext.gameMode = GameContext.MODE_SINGLE;
         GameManager.Instance.StartSingleGame();
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using RenbeDor;
 
 public class RenbeDorMain : MonoBehaviour
@@ -89,6 +88,7 @@ public class RenbeDorMain : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape) && RenbeDorContext.showNewGameOnQuit == 1)
         {
+            ShowFullAds(RenbeDorContext.url_quit_game_image, RenbeDorContext.url_quit_game_download);
         }
 
         if (RenbeDorContext.listMI.Count > 0)

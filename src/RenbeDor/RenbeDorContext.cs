@@ -1,7 +1,6 @@
 using RenbeDor;
 using UnityEngine;
 using System.Collections;
-using RenbeDor.Ping;
 
 namespace RenbeDor
 {

@@ -1,0 +1,124 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The start: builds the scene, runs the engine stand-in's frames and feeds it the commands typed, one a line, until
+/// quit or the end of input. Logs go to standard error.
+/// </summary>
+public static class Program
+{
+    const float FRAME = 1 / 30f;
+
+    public static void Main()
+    {
+        Scene.Build();
+        Wait(0.5f);
+        Print();
+        string line;
+        while (!Engine.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            try
+            {
+                if (words.Length > 0) Command(words);
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("? " + e.Message);
+            }
+        }
+        // The client's connection thread would keep the process.
+        Environment.Exit(0);
+    }
+
+    static void Command(string[] words)
+    {
+        switch (words[0])
+        {
+            case "click":
+                Send(words[1], "OnMouseDown");
+                Send(words[1], "OnMouseUp");
+                break;
+            case "down":
+                Send(words[1], "OnMouseDown");
+                break;
+            case "exit":
+                Send(words[1], "OnMouseExit");
+                break;
+            case "up":
+                Send(words[1], "OnMouseUp");
+                break;
+            case "wait":
+                Wait(Number(words[1]));
+                return;
+            case "tap":
+                GUI.click = new Vector2(Number(words[1]), Number(words[2]));
+                break;
+            case "key":
+                Input.keys.Add(Enum.Parse<KeyCode>(words[1]));
+                break;
+            case "drag":
+                Input.buttons.Add("Fire1");
+                Input.axes["Mouse X"] = Number(words[1]);
+                Input.axes["Mouse Y"] = Number(words[2]);
+                break;
+            case "scroll":
+                Input.axes["Mouse ScrollWheel"] = Number(words[1]);
+                break;
+            case "screen":
+                Print();
+                return;
+            default:
+                throw new ArgumentException("commands: click, down, exit, up NAME; wait SECONDS; tap X Y; key NAME; drag DX DY; scroll D; screen; quit");
+        }
+        Wait(0);
+    }
+
+    static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
+
+    static void Send(string name, string message)
+    {
+        GameObject target = GameObject.Find(name) ?? throw new ArgumentException("nothing named " + name + " shows");
+        target.SendMessage(message);
+    }
+
+    /// <summary>
+    /// Runs frames for that many seconds, paced in real time, at least one.
+    /// </summary>
+    static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Max(1, (int)(seconds / FRAME)) && !Engine.quit; i++)
+        {
+            Engine.Frame(FRAME);
+            Thread.Sleep((int)(FRAME * 1000));
+        }
+    }
+
+    /// <summary>
+    /// What the screen shows: texts, sticks, the sound icon and the sounds playing, then the GUI drawn.
+    /// </summary>
+    static void Print()
+    {
+        foreach (GameObject o in Engine.objects.ToArray())
+        {
+            if (!o.activeInHierarchy) continue;
+            GUIText text = o.GetComponent<GUIText>();
+            if (text != null && text.text != string.Empty)
+                Console.WriteLine("text  " + o.name + ": " + text.text + (text.color == Color.white ? "" : " (" + text.color + ")"));
+            Mikado stick = o.GetComponent<Mikado>();
+            if (stick != null)
+            {
+                Vector3 at = o.transform.position;
+                Console.WriteLine(FormattableString.Invariant($"stick {o.name}: {stick.point} points at x {at.x:0.0} z {at.z:0.0}, height {at.y:0.00}, turn {o.transform.rotation.eulerAngles.y:0}"));
+            }
+            SpriteRenderer icon = o.GetComponent<SpriteRenderer>();
+            if (icon != null) Console.WriteLine("icon  " + o.name + ": " + icon.sprite?.name);
+            AudioSource audio = o.GetComponent<AudioSource>();
+            if (audio != null && audio.isPlaying) Console.WriteLine("sound " + o.name);
+        }
+        foreach (var (what, where) in GUI.drawn) Console.WriteLine("gui   " + what + " at " + where);
+        Console.WriteLine();
+    }
+}
