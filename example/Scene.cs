@@ -45,7 +45,7 @@ public static class Scene
         manager.TResult = Text("score", menu.MenuScore, 0.05f, 0.95f);
         manager.TBestScore = Text("best", menu.MenuScore, 0.05f, 0.9f);
         menu.MenuNextPlayer = Make("MenuNextPlayer", menu.gameObject);
-        Button<OnNextPlayerClick>("nextplayer", "NEXT PLAYER", menu.MenuNextPlayer, 0.4f);
+        Button<OnNextPlayerClick>("next", "NEXT PLAYER", menu.MenuNextPlayer, 0.4f);
         menu.MTimer = Make("MenuTimer", menu.gameObject).AddComponent<MenuTimer>();
         menu.MTimer.TScoreArcade = Text("arcadescore", menu.MTimer.gameObject, 0.05f, 0.95f);
         menu.MTimer.TScoreArcadeBest = Text("arcadebest", menu.MTimer.gameObject, 0.05f, 0.9f);

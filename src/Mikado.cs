@@ -200,7 +200,8 @@ public class Mikado : MonoBehaviour
             "oncomplete", "DestroyMikado"
         ));
 
-        ArrayList up = (ArrayList)GameManager.Instance.matrixUps[mk.index];
+        // A copy, because each Move below removes its stick from this list.
+        ArrayList up = new ArrayList((ArrayList)GameManager.Instance.matrixUps[mk.index]);
         for (int i = 0; i < up.Count; i++)
         {
             if (!GameManager.Instance.mikados[(int)up[i]].isMoved)

@@ -11,8 +11,9 @@ namespace UnityEngine
     /// </summary>
     public class Object
     {
-        public string name = string.Empty;
         internal bool destroyed;
+
+        public virtual string name { get; set; } = string.Empty;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -63,7 +64,7 @@ namespace UnityEngine
             GameObject gameObject = (GameObject)obj;
             gameObject.components.ForEach(c => c.destroyed = true);
             Engine.objects.Remove(gameObject);
-            Engine.objects.FindAll(o => o.transform.parent == gameObject.transform).ForEach(Destroy);
+            Engine.objects.FindAll(o => ReferenceEquals(o.transform.parent, gameObject.transform)).ForEach(Destroy);
         }
 
         /// <summary>
@@ -143,6 +144,12 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+
+        public override string name
+        {
+            get => gameObject.name;
+            set => gameObject.name = value;
+        }
 
         public Transform transform => gameObject.transform;
 
