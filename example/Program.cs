@@ -73,7 +73,8 @@ public static class Program
             default:
                 throw new ArgumentException("commands: click, down, exit, up NAME; wait SECONDS; tap X Y; key NAME; drag DX DY; scroll D; screen; quit");
         }
-        Wait(0);
+        // One frame takes the input, the next shows what it did.
+        Wait(2 * FRAME);
     }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
@@ -89,7 +90,7 @@ public static class Program
     /// </summary>
     static void Wait(float seconds)
     {
-        for (int i = 0; i < Math.Max(1, (int)(seconds / FRAME)) && !Engine.quit; i++)
+        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FRAME)) && !Engine.quit; i++)
         {
             Engine.Frame(FRAME);
             Thread.Sleep((int)(FRAME * 1000));
