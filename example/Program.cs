@@ -98,7 +98,7 @@ public static class Program
     }
 
     /// <summary>
-    /// What the screen shows: texts, sticks, the sound icon and the sounds playing, then the GUI drawn.
+    /// What the screen shows: the camera, texts, sticks, the sound icon and the sounds playing, then the GUI drawn.
     /// </summary>
     static void Print()
     {
@@ -113,6 +113,12 @@ public static class Program
             {
                 Vector3 at = o.transform.position;
                 Console.WriteLine(FormattableString.Invariant($"stick {o.name}: {stick.point} points at x {at.x:0.0} z {at.z:0.0}, height {at.y:0.00}, turn {o.transform.rotation.eulerAngles.y:0}"));
+            }
+            Camera view = o.GetComponent<Camera>();
+            if (view != null)
+            {
+                Vector3 at = o.transform.position, turn = o.transform.rotation.eulerAngles;
+                Console.WriteLine(FormattableString.Invariant($"view  {o.name}: at {at}, pitch {turn.x:0}, yaw {turn.y:0}, field of view {view.fieldOfView:0}"));
             }
             SpriteRenderer icon = o.GetComponent<SpriteRenderer>();
             if (icon != null) Console.WriteLine("icon  " + o.name + ": " + icon.sprite?.name);
