@@ -156,6 +156,14 @@ public class ClientTests : Play
         Until(() => Drawn("image " + image) != null);
         Assert.Contains("opens file:///tmp/game", Output(() => Tap("image " + image)));
         Assert.Null(Drawn("image " + image));
+        Feed(Frame(MessageTags.SC_TASK, SCTask.TYPE_FULL_ADS_POPUP, image, "file:///tmp/game"));
+        Until(() => Drawn("image " + image) != null);
+        Assert.DoesNotContain("opens", Output(() => Tap("image RenbeDor/Sprites/Topup/button_exit")));
+        Assert.Null(Drawn("image " + image));
+        Feed(Frame(MessageTags.SC_TASK, SCTask.TYPE_FULL_ADS_POPUP, image, "file:///tmp/game"));
+        Input.keys.Add(KeyCode.Escape);
+        Wait(0.1f);
+        Assert.Null(Drawn("image RenbeDor/Sprites/Common/fade"));
 
         Feed(Frame(MessageTags.SC_TASK, SCTask.TYPE_QUIT_GAME));
         Assert.True(Engine.quit);
