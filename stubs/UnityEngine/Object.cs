@@ -155,8 +155,6 @@ namespace UnityEngine
 
         public Renderer renderer => GetComponent<Renderer>();
 
-        public Rigidbody rigidbody => GetComponent<Rigidbody>();
-
         public Camera camera => GetComponent<Camera>();
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
