@@ -18,6 +18,14 @@ public class CameraTests : Play
         Engine.Frame(1 / 30f);
     }
 
+    /// <summary>
+    /// Two fingers on the middle row, moving apart from one distance to another in pixels.
+    /// </summary>
+    static void Pinch(float from, float to)
+    {
+        Frame(Finger(TouchPhase.Moved, 480 - to / 2, 320, (from - to) / 2, 0), Finger(TouchPhase.Moved, 480 + to / 2, 320, (to - from) / 2, 0));
+    }
+
     static void Drag(float dx, float dy)
     {
         Input.buttons.Add("Fire1");
@@ -55,15 +63,15 @@ public class CameraTests : Play
         Frame(Finger(TouchPhase.Moved, 480, 320, 10, 0));
         Assert.InRange(view.rotation.eulerAngles.y, 1, 10);
 
-        Frame(Finger(TouchPhase.Moved, 380, 320, -10, 0), Finger(TouchPhase.Moved, 580, 320, 10, 0));
+        Pinch(180, 200);
         Assert.Equal(50, View.fieldOfView, 3);
-        Frame(Finger(TouchPhase.Moved, 470, 320, 100, 0), Finger(TouchPhase.Moved, 490, 320, -100, 0));
+        Pinch(220, 20);
         Assert.Equal(70, View.fieldOfView);
-        Frame(Finger(TouchPhase.Moved, 0, 320, -400, 0), Finger(TouchPhase.Moved, 960, 320, 400, 0));
+        Pinch(160, 960);
         Assert.Equal(10, View.fieldOfView);
 
         View.isOrthoGraphic = true;
-        Frame(Finger(TouchPhase.Moved, 0, 320, -400, 0), Finger(TouchPhase.Moved, 960, 320, 400, 0));
+        Pinch(160, 960);
         Assert.Equal(10, View.orthographicSize);
     }
 
@@ -81,15 +89,15 @@ public class CameraTests : Play
 
         Vector3 before = view.position;
         Frame(Finger(TouchPhase.Began, 380, 320, 0, 0), Finger(TouchPhase.Moved, 580, 320, 0, 0));
-        Frame(Finger(TouchPhase.Moved, 360, 320, -20, 0), Finger(TouchPhase.Moved, 600, 320, 20, 0));
+        Pinch(200, 240);
         Assert.InRange(view.position.y, 10, 45);
         Assert.InRange((view.position - before).z, 5, 50);
         Frame(Finger(TouchPhase.Moved, 360, 300, 0, -20), Finger(TouchPhase.Moved, 600, 340, 0, 20));
         Assert.InRange(view.rotation.eulerAngles.y, 1, 20);
 
-        Frame(Finger(TouchPhase.Moved, 470, 320, 470, 0), Finger(TouchPhase.Moved, 490, 320, -470, 0));
+        Pinch(960, 20);
         Assert.Equal(200, view.position.y);
-        Frame(Finger(TouchPhase.Moved, 0, 320, -400, 0), Finger(TouchPhase.Moved, 960, 320, 400, 0));
+        Pinch(160, 960);
         Assert.Equal(10, view.position.y);
         view.position = new Vector3(500, 50, -500);
         Frame(Finger(TouchPhase.Began, 480, 320, 0, 0));
@@ -100,15 +108,15 @@ public class CameraTests : Play
     public void NewCameraZoomPinchesTheFieldOfViewOrTheOrthographicSize()
     {
         View.gameObject.AddComponent<NewCameraZoom>();
-        Frame(Finger(TouchPhase.Moved, 380, 320, -10, 0), Finger(TouchPhase.Moved, 580, 320, 10, 0));
+        Pinch(180, 200);
         Assert.Equal(50, View.fieldOfView, 3);
-        Frame(Finger(TouchPhase.Moved, 470, 320, 400, 0), Finger(TouchPhase.Moved, 490, 320, -400, 0));
+        Pinch(820, 20);
         Assert.Equal(179.9f, View.fieldOfView);
-        Frame(Finger(TouchPhase.Moved, 0, 320, -400, 0), Finger(TouchPhase.Moved, 960, 320, 400, 0));
+        Pinch(160, 960);
         Assert.Equal(0.1f, View.fieldOfView);
 
         View.isOrthoGraphic = true;
-        Frame(Finger(TouchPhase.Moved, 0, 320, -400, 0), Finger(TouchPhase.Moved, 960, 320, 400, 0));
+        Pinch(160, 960);
         Assert.Equal(0.1f, View.orthographicSize);
     }
 
