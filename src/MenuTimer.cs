@@ -22,7 +22,7 @@ public class MenuTimer : MonoBehaviour
         {
             if (GameContext.curDownTime > 0)
             {
-                GameContext.curDownTime -= Time.deltaTime;
+                GameContext.curDownTime = Mathf.Max(0, GameContext.curDownTime - Time.deltaTime);
 
                 int timeInt = (int)GameContext.curDownTime;
                 // Hundredths digits: 12.345 gives timeInt 12 and timeRight 34, shown as "12.34".

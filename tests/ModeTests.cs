@@ -30,6 +30,7 @@ public class ModeTests : Play
 
         Wait(30);
         Assert.Equal("END", Text("tooltip"));
+        Assert.Equal("Time: 0.00", Text("arcadetime"));
         Assert.True(Shows("playagain") && GameContext.isFrezzeGame);
         int best = GameContext.scoreArcade;
         Restart();
