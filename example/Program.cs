@@ -4,16 +4,24 @@ using System.Threading;
 using UnityEngine;
 
 /// <summary>
-/// The start: builds the scene, runs the engine stand-in's frames and feeds it the commands typed, one a line, until
-/// quit or the end of input. Logs go to standard error.
+/// The start: builds the scene for the device its arguments name, runs the engine stand-in's frames and feeds it the
+/// commands typed, one a line, until quit or the end of input. Logs go to standard error.
 /// </summary>
 public static class Program
 {
     const float FRAME = 1 / 30f;
 
-    public static void Main()
+    public static void Main(string[] args)
     {
-        Scene.Build();
+        try
+        {
+            Scene.Build(args);
+        }
+        catch (ArgumentException e)
+        {
+            Console.Error.WriteLine(e.Message);
+            Environment.Exit(1);
+        }
         Wait(0.5f);
         Print();
         string line;
@@ -64,6 +72,16 @@ public static class Program
                 Input.axes["Mouse X"] = Number(words[1]);
                 Input.axes["Mouse Y"] = Number(words[2]);
                 break;
+            case "touch":
+                // One or two fingers, from the bottom left; a finger that has not moved has just begun.
+                Input.touches = new Touch[words.Length / 4];
+                for (int i = 0; i < Input.touches.Length; i++)
+                {
+                    Vector2 at = new Vector2(Number(words[4 * i + 1]), Number(words[4 * i + 2]));
+                    Vector2 delta = new Vector2(Number(words[4 * i + 3]), Number(words[4 * i + 4]));
+                    Input.touches[i] = new Touch { phase = delta == Vector2.zero ? TouchPhase.Began : TouchPhase.Moved, position = at, deltaPosition = delta };
+                }
+                break;
             case "scroll":
                 Input.axes["Mouse ScrollWheel"] = Number(words[1]);
                 break;
@@ -71,7 +89,7 @@ public static class Program
                 Print();
                 return;
             default:
-                throw new ArgumentException("commands: click, down, exit, up NAME; wait SECONDS; tap X Y; key NAME; drag DX DY; scroll D; screen; quit");
+                throw new ArgumentException("commands: click, down, exit, up NAME; wait SECONDS; tap X Y; key NAME; drag DX DY; touch X Y DX DY [X Y DX DY]; scroll D; screen; quit");
         }
         // One frame takes the input, the next shows what it did.
         Wait(2 * FRAME);
@@ -107,7 +125,7 @@ public static class Program
             if (!o.activeInHierarchy) continue;
             GUIText text = o.GetComponent<GUIText>();
             if (text != null && text.text != string.Empty)
-                Console.WriteLine("text  " + o.name + ": " + text.text + (text.color == Color.white ? "" : " (" + text.color + ")"));
+                Console.WriteLine("text  " + o.name + ": " + text.text + (text.color == Color.white ? "" : " (" + text.color + ")") + ", size " + text.fontSize);
             Mikado stick = o.GetComponent<Mikado>();
             if (stick != null)
             {
@@ -121,7 +139,11 @@ public static class Program
                 Console.WriteLine(FormattableString.Invariant($"view  {o.name}: at {at}, pitch {turn.x:0}, yaw {turn.y:0}, field of view {view.fieldOfView:0}"));
             }
             SpriteRenderer icon = o.GetComponent<SpriteRenderer>();
-            if (icon != null) Console.WriteLine("icon  " + o.name + ": " + icon.sprite?.name);
+            if (icon != null)
+            {
+                Vector3 scale = o.transform.localScale, at = o.transform.localPosition;
+                Console.WriteLine(FormattableString.Invariant($"icon  {o.name}: {icon.sprite?.name}, scale {scale.x:0.###} x {scale.y:0.###} at ({at.x:0.###}, {at.y:0.###})"));
+            }
             AudioSource audio = o.GetComponent<AudioSource>();
             if (audio != null && audio.isPlaying) Console.WriteLine("sound " + o.name);
         }

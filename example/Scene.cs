@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,13 +7,38 @@ using UnityEngine;
 /// </summary>
 public static class Scene
 {
-    public static void Build()
+    /// <summary>
+    /// The start's arguments, in any order, set what the device would: a platform, a screen size WIDTHxHEIGHT, and
+    /// CameraZoom or NewCameraZoom, the camera's script in place of OrbitCamera.
+    /// </summary>
+    public static void Build(params string[] args)
     {
+        string camera = null;
+        foreach (string arg in args)
+        {
+            string[] size = arg.Split('x');
+            if (Enum.IsDefined(typeof(RuntimePlatform), arg)) Application.platform = Enum.Parse<RuntimePlatform>(arg);
+            else if (size.Length == 2 && int.TryParse(size[0], out int width) && int.TryParse(size[1], out int height))
+            {
+                Screen.width = width;
+                Screen.height = height;
+            }
+            else if (arg == "CameraZoom" || arg == "NewCameraZoom") camera = arg;
+            else throw new ArgumentException("arguments: a platform (" + string.Join(", ", Enum.GetNames<RuntimePlatform>()) + "), WIDTHxHEIGHT, CameraZoom or NewCameraZoom");
+        }
         GameObject table = Make("table", null);
         table.AddComponent<OnGroundClick>();
         GameObject view = Make("camera", null);
         view.AddComponent<Camera>();
-        view.AddComponent<OrbitCamera>().target = table.transform;
+        if (camera == null) view.AddComponent<OrbitCamera>().target = table.transform;
+        else
+        {
+            // Over the table, pitched 45 degrees down.
+            view.transform.position = new Vector3(0, 50, -50);
+            view.transform.rotation = Quaternion.Euler(45, 0, 0);
+            if (camera == "CameraZoom") view.AddComponent<CameraZoom>();
+            else view.AddComponent<NewCameraZoom>();
+        }
         GameObject prefabs = Make("prefabs", null);
         prefabs.SetActive(false);
 

@@ -58,7 +58,7 @@ public class CameraTests : Play
     [Fact]
     public void OrbitCameraOnAPhoneOrbitsWithOneFingerAndPinchesTheViewWithTwo()
     {
-        Application.platform = RuntimePlatform.Android;
+        Restart("Android");
         Transform view = View.transform;
         Frame(Finger(TouchPhase.Moved, 480, 320, 10, 0));
         Assert.InRange(view.rotation.eulerAngles.y, 1, 10);
@@ -78,10 +78,8 @@ public class CameraTests : Play
     [Fact]
     public void CameraZoomPansZoomsTowardTheFingersTwistsAndStaysInBounds()
     {
-        View.gameObject.AddComponent<CameraZoom>();
+        Restart("CameraZoom");
         Transform view = View.transform;
-        view.position = new Vector3(0, 50, -50);
-        view.rotation = Quaternion.Euler(45, 0, 0);
 
         Frame(Finger(TouchPhase.Moved, 480, 320, 96, 0));
         Assert.Equal(50, view.position.y, 3);
@@ -107,7 +105,7 @@ public class CameraTests : Play
     [Fact]
     public void NewCameraZoomPinchesTheFieldOfViewOrTheOrthographicSize()
     {
-        View.gameObject.AddComponent<NewCameraZoom>();
+        Restart("NewCameraZoom");
         Pinch(180, 200);
         Assert.Equal(50, View.fieldOfView, 3);
         Pinch(820, 20);
@@ -126,10 +124,7 @@ public class CameraTests : Play
         Assert.Equal(35, GameObject.Find("single").GetComponent<GUIText>().fontSize);
         Assert.Equal(0.1f, GameObject.Find("sound").transform.localScale.x, 4);
 
-        Engine.Clear();
-        Screen.width = 1136;
-        Scene.Build();
-        Wait(0);
+        Restart("1136x640");
         Assert.Equal(0.1f * 1136 / 960, GameObject.Find("sound").transform.localScale.x, 4);
         Assert.Equal(0.9f * 1136 / 960, GameObject.Find("sound").transform.localPosition.x, 4);
         Assert.Equal(35, GameObject.Find("single").GetComponent<GUIText>().fontSize);

@@ -19,13 +19,13 @@ public abstract class Play
     }
 
     /// <summary>
-    /// Clears the world and builds the scene again, as a new start of the program.
+    /// Clears the world and builds the scene again, as a new start of the program with these arguments.
     /// </summary>
-    protected static void Restart()
+    protected static void Restart(params string[] args)
     {
         Engine.Clear();
         RenbeDorContext.listMI.Clear();
-        Scene.Build();
+        Scene.Build(args);
         Wait(0.5f);
     }
 

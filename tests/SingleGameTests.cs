@@ -11,7 +11,7 @@ public class SingleGameTests : Play
     [Fact]
     public void StartShowsTheMainMenuPlaysMusicShowsTheBannerAndConnects()
     {
-        string printed = Output(Restart);
+        string printed = Output(() => Restart());
 
         Assert.True(Shows("single") && Shows("arcade") && Shows("complete") && Shows("pickaloser"));
         Assert.False(Shows("stick1") || Shows("exit"));
