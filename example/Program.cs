@@ -74,13 +74,14 @@ public static class Program
                 break;
             case "touch":
                 // One or two fingers, from the bottom left; a finger that has not moved has just begun.
-                Input.touches = new Touch[words.Length / 4];
-                for (int i = 0; i < Input.touches.Length; i++)
+                Touch[] fingers = new Touch[Math.Max(1, words.Length / 4)];
+                for (int i = 0; i < fingers.Length; i++)
                 {
                     Vector2 at = new Vector2(Number(words[4 * i + 1]), Number(words[4 * i + 2]));
                     Vector2 delta = new Vector2(Number(words[4 * i + 3]), Number(words[4 * i + 4]));
-                    Input.touches[i] = new Touch { phase = delta == Vector2.zero ? TouchPhase.Began : TouchPhase.Moved, position = at, deltaPosition = delta };
+                    fingers[i] = new Touch { phase = delta == Vector2.zero ? TouchPhase.Began : TouchPhase.Moved, position = at, deltaPosition = delta };
                 }
+                Input.touches = fingers;
                 break;
             case "scroll":
                 Input.axes["Mouse ScrollWheel"] = Number(words[1]);
