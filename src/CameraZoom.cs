@@ -25,9 +25,8 @@ public class CameraZoom : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Projects a screen point onto the ground plane y = 0 and caches the hit in viewPoint, which
-	/// is the zoom target. If the ray misses the plane, it returns Vector3.zero and viewPoint is
-	/// left as it was.
+	/// Projects a screen point onto the ground plane y = 0. If the ray misses the plane, it returns
+	/// Vector3.zero.
 	/// </summary>
 	Vector3 GetPoint(Vector3 screenPoint)
 	{	        
@@ -36,13 +35,12 @@ public class CameraZoom : MonoBehaviour
 		float dist = 0;
 		if(p.Raycast(ray, out dist)) 
 		{
-			viewPoint = ray.GetPoint(dist);
-			return viewPoint;
+			return ray.GetPoint(dist);
 		}
 		else return Vector3.zero;
 	}
 	
-	void FixedUpdate()
+	void Update()
 	{
 		if (Input.touchCount == 1) {//Pan
 			zoom = 0;
@@ -62,9 +60,9 @@ public class CameraZoom : MonoBehaviour
 			Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
 			Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
 				
-			// The zoom target is fixed at the fingers' midpoint only on the frame the first touch
+			// The zoom target, viewPoint, is fixed at the fingers' midpoint on the frame either touch
 			// begins.
-			if (Input.GetTouch(0).phase == TouchPhase.Began)
+			if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)
 			{
 				Vector2 averageCenter = (touchOne.position + touchZero.position) * 0.5f;
 				Ray ray = camera.ScreenPointToRay(averageCenter);
@@ -87,9 +85,8 @@ public class CameraZoom : MonoBehaviour
 			angle = Vector2.Dot(new Vector2(-dela.y, dela.x), v2) / (dela.magnitude*v2.magnitude);			
 		} 
 		
-		// With three or more touches, the zoom, angle and pan from the last one- or two-finger
-		// frame are applied again.
-		if(Input.touchCount > 0)
+		// Three or more touches move nothing.
+		if(Input.touchCount == 1 || Input.touchCount == 2)
 		{
 			// The camera moves this fraction of the way to viewPoint, e.g. spreading the fingers
 			// 72 px on a 720 px screen gives 72*5/720 = 0.5.

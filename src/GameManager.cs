@@ -150,7 +150,7 @@ public class GameManager : MonoBehaviour {
 				}
 			}
 		}
-		for(int q = 0; q < GameContext.NUM_MIKADOS-1; q++) {
+		for(int q = 0; q < GameContext.NUM_MIKADOS; q++) {
 
 			mikados[q].gameObject.GetComponent<CapsuleCollider>().radius = 1.2f;
 		}

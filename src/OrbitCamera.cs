@@ -35,8 +35,8 @@ public class OrbitCamera : MonoBehaviour
 		distanceVector = new Vector3(0, 0, -distance);
 		// The cast to Vector2 drops the z (roll) angle.
 		Vector2 angle = transform.localEulerAngles;
-		x = angle.x;
-		y = angle.y;
+		x = angle.y;
+		y = angle.x;
 		Rotate(x, y);
 	}
 

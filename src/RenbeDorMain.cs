@@ -93,10 +93,10 @@ public class RenbeDorMain : MonoBehaviour
 
         if (RenbeDorContext.listMI.Count > 0)
         {
-            // Takes the last entry, so messages added later run before earlier ones; only one runs
-            // per frame and the rest wait.
-            MessageIn message = (MessageIn)RenbeDorContext.listMI[RenbeDorContext.listMI.Count - 1];
-            RenbeDorContext.listMI.RemoveAt(RenbeDorContext.listMI.Count - 1);
+            // Takes the first entry, so messages run in the order they arrived; only one runs per
+            // frame and the rest wait.
+            MessageIn message = (MessageIn)RenbeDorContext.listMI[0];
+            RenbeDorContext.listMI.RemoveAt(0);
             message.execute();            
         }    
     }
@@ -125,8 +125,8 @@ public class RenbeDorMain : MonoBehaviour
 
     public void HideMiniAds()
     {
-        // Requires a PanelMiniAds on this same object; GetComponent returns null when there is
-        // none.
-        base.gameObject.GetComponent<PanelMiniAds>().DestroySelf();
+        // Does nothing when this object has no PanelMiniAds.
+        if (base.gameObject.GetComponent<PanelMiniAds>() != null)
+            base.gameObject.GetComponent<PanelMiniAds>().DestroySelf();
     }
 }

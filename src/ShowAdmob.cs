@@ -89,12 +89,12 @@ public class ShowAdmob : MonoBehaviour
     }
 
     /// <summary>
-    /// Show is called right after the load request, without checking IsLoaded.
+    /// Shows the interstitial loaded before, without checking IsLoaded, then requests the next.
     /// </summary>
     public void ShowInter()
     {
-        RequestInterstitial();
         interstitial.Show();
+        RequestInterstitial();
     }
 
     public void DestroyInter()

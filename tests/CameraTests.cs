@@ -35,9 +35,15 @@ public class CameraTests : Play
     }
 
     [Fact]
-    public void OrbitCameraDragsWithinThePitchLimitsZoomsByStepAndHoldsForTheGui()
+    public void OrbitCameraKeepsItsScenePitchDragsWithinThePitchLimitsZoomsByStepAndHoldsForTheGui()
     {
+        Engine.Clear();
+        Scene.Build();
         Transform view = View.transform;
+        view.rotation = Quaternion.Euler(30, 0, 0);
+        Engine.Frame(1 / 30f);
+        Assert.Equal(30, view.rotation.eulerAngles.x, 3);
+        Assert.Equal(0, view.rotation.eulerAngles.y, 3);
         Assert.Equal(20, view.position.magnitude, 3);
         for (int i = 0; i < 60; i++) Drag(0, -1);
         Assert.InRange(view.rotation.eulerAngles.x, 49.5f, 50.5f);
@@ -90,6 +96,7 @@ public class CameraTests : Play
         Pinch(200, 240);
         Assert.InRange(view.position.y, 10, 45);
         Assert.InRange((view.position - before).z, 5, 50);
+        Assert.Equal(before.x, view.position.x, 3);
         Frame(Finger(TouchPhase.Moved, 360, 300, 0, -20), Finger(TouchPhase.Moved, 600, 340, 0, 20));
         Assert.InRange(view.rotation.eulerAngles.y, 1, 20);
 

@@ -172,6 +172,7 @@ public class ClientTests : Play
     [Fact]
     public void MiniAdsShowAtTheirRectOpenTheLinkAndHideAtWidthZero()
     {
+        Assert.DoesNotContain("Exception", Output(() => Feed(Frame(MessageTags.SC_MINI_ADS, 0, 0, 0, 0, "", ""))));
         Feed(Frame(MessageTags.SC_MINI_ADS, 10, 20, 200, 50, image, "file:///tmp/mini"));
         Until(() => Drawn("image " + image) != null);
         Assert.Equal("(10, 20, 200, 50)", Drawn("image " + image).ToString());

@@ -68,7 +68,7 @@ public class SingleGameTests : Play
     {
         Click("single");
         Wait(1);
-        Mikado covered = Covered();
+        Mikado covered = Sticks.OrderByDescending(stick => Above(stick).Length).First();
         Mikado[] above = Above(covered);
         Click(covered.name);
 

@@ -83,6 +83,7 @@ namespace RenbeDor
 			
 			isReceivedUserInfo = false;
 			try{
+				if(client != null) client.Close();
 				client = new TcpClient();
 				buffer.Reset();
 				client.Connect(serverIP, serverPort);

@@ -22,7 +22,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>
-        /// One frame of that many real seconds: FixedUpdate, Update, coroutines, LateUpdate and OnGUI on the components
+        /// One frame of that many real seconds: Update, coroutines, LateUpdate and OnGUI on the components
         /// of active objects, Start before a component's first call. The host's input lasts this frame.
         /// </summary>
         public static void Frame(float seconds)
@@ -30,7 +30,6 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            Each("FixedUpdate");
             Each("Update");
             foreach (MonoBehaviour behaviour in Behaviours())
             {

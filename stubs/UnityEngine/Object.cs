@@ -192,7 +192,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A script: the engine calls Start, FixedUpdate, Update, LateUpdate and OnGUI by name, and runs its coroutines.
+    /// A script: the engine calls Start, Update, LateUpdate and OnGUI by name, and runs its coroutines.
     /// </summary>
     public class MonoBehaviour : Component
     {
