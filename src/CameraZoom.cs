@@ -13,7 +13,7 @@ public class CameraZoom : MonoBehaviour
 	bool isZoom;
 	bool isEnter;
 	static float  zoomSpeed = 5;
-	static float rotateSpead = 60;
+	static float rotateSpeed = 60;
 	static float moveSpeed = 2;
 	
 	void Start() 
@@ -74,15 +74,15 @@ public class CameraZoom : MonoBehaviour
 				}
 			}
 
-			Vector2 dela = touchZeroPrevPos - touchOnePrevPos;
-			Vector2 v2 = touchZero.position - touchOne.position;
-			zoom = v2.magnitude - dela.magnitude;
+			Vector2 prevDelta = touchZeroPrevPos - touchOnePrevPos;
+			Vector2 delta = touchZero.position - touchOne.position;
+			zoom = delta.magnitude - prevDelta.magnitude;
 			Vector3 pan1 = GetPoint(Input.GetTouch(0).position) - GetPoint((Input.GetTouch(0).position-Input.GetTouch(0).deltaPosition));
 			Vector3 pan2 = GetPoint(Input.GetTouch(1).position) - GetPoint((Input.GetTouch(1).position-Input.GetTouch(1).deltaPosition));
 			moveVector = (pan1 + pan2)/2;
 			// This is the sine of the twist between the old and new finger lines, e.g. about 0.1
 			// for a 5.7 degree turn.
-			angle = Vector2.Dot(new Vector2(-dela.y, dela.x), v2) / (dela.magnitude*v2.magnitude);			
+			angle = Vector2.Dot(new Vector2(-prevDelta.y, prevDelta.x), delta) / (prevDelta.magnitude*delta.magnitude);			
 		} 
 		
 		// Three or more touches move nothing.
@@ -111,7 +111,7 @@ public class CameraZoom : MonoBehaviour
 			if(camera.transform.position.z < -150) {
 				camera.transform.position = new Vector3(camera.transform.position.x, camera.transform.position.y, -150);
 			}
-			camera.transform.RotateAround(camera.transform.position, -Vector3.up, -angle * rotateSpead);
+			camera.transform.RotateAround(camera.transform.position, -Vector3.up, -angle * rotateSpeed);
 			
 			// The pan is subtracted so the ground follows the finger. Height is untouched.
 			camera.transform.position -= new Vector3(moveVector.x, 0, moveVector.z) * moveSpeed;

@@ -12,7 +12,7 @@ public class GameContext {
 	public const string PREF_BEST_SCORE_ARCADE = "best_score_arcade";
 	public const string PREF_ON_OFF_SOUND = "on_off_sound";
 	public static bool isEndGame = false;
-	public static bool isFrezzeGame = false;
+	public static bool isFreezeGame = false;
 	/// <summary>
 	/// Sets the loop length over GameManager.mikados, so that array needs at least this many
 	/// entries.

@@ -110,13 +110,13 @@ public class GameManager : MonoBehaviour {
 		border.SetActive(true);
 		matrixUps.Clear();
 		matrixBehinds.Clear();
-		GameContext.isFrezzeGame = true;
+		GameContext.isFreezeGame = true;
 		isStarted = true;
 		
 		yield return new WaitForSeconds(3);
-		ShuffMicados();
+		ShuffleMikados();
 		MikadoParent.SetActive(true);
-		// Lists are rebuilt after Clear, one per stick slot. The slots must follow ShuffMicados so
+		// Lists are rebuilt after Clear, one per stick slot. The slots must follow ShuffleMikados so
 		// the indexes match SetIndex.
 		for(int i = 0; i < GameContext.NUM_MIKADOS; i++) {
 			matrixUps.Add(new System.Collections.ArrayList());
@@ -130,7 +130,7 @@ public class GameManager : MonoBehaviour {
 		GameContext.numMoved = 0;
 		Time.timeScale = 1f;
 		border.SetActive(false);
-		GameContext.isFrezzeGame = false;
+		GameContext.isFreezeGame = false;
 		for(int q = 0; q < GameContext.NUM_MIKADOS; q++) {
 			mikados[q].gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			for(int k = q+1; k < GameContext.NUM_MIKADOS; k++) {
@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviour {
 			mikados[q].gameObject.GetComponent<CapsuleCollider>().radius = 1.2f;
 		}
 
-		GameContext.isFrezzeGame = false;
+		GameContext.isFreezeGame = false;
 		MenuGame.Instance.OffAllMenu();
 		// MODE_PICKALOSER shows no menu here.
 		switch(GameContext.gameMode) {
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour {
 			break;
 		}
 	}
-	void ShuffMicados() {
+	void ShuffleMikados() {
 		for(int i = GameContext.NUM_MIKADOS-1; i > 0; i--) {
 			// The int overload excludes the upper bound, so randIndex is always below i.
 			int randIndex = Random.Range(0, i);

@@ -80,7 +80,7 @@ public class MenuComplete : MonoBehaviour {
 		}
 	}
 	public void NextPlayer() {
-		GameContext.isFrezzeGame = true;
+		GameContext.isFreezeGame = true;
 		isActiveTimer = false;
 		countDownTime = MAX_TIME_PER_ROUND;
 		// Rounds 0, 1 and 2 are played. The game ends after the last player's turn in round 2.
@@ -127,7 +127,7 @@ public class MenuComplete : MonoBehaviour {
 		countDownTime = MAX_TIME_PER_ROUND;
 		ShowTime();
 		MenuGame.Instance.MenuNextPlayer.SetActive(false);
-		GameContext.isFrezzeGame = false;
+		GameContext.isFreezeGame = false;
 		Show();
 	}
 	

@@ -18,7 +18,7 @@ public class MenuTimer : MonoBehaviour
 
     void Update()
     {
-        if (isActiveTimer && !GameContext.isFrezzeGame)
+        if (isActiveTimer && !GameContext.isFreezeGame)
         {
             if (GameContext.curDownTime > 0)
             {
@@ -36,7 +36,7 @@ public class MenuTimer : MonoBehaviour
                 GameContext.curDownTime = 0;
                 // Freezing here fails the outer check on later frames, so this end branch runs
                 // once.
-                GameContext.isFrezzeGame = true;
+                GameContext.isFreezeGame = true;
 
                 MenuGame.Instance.OffAllMenu();
                 MenuGame.Instance.MenuEndGame.SetActive(true);

@@ -17,7 +17,7 @@ public class Mikado : MonoBehaviour
 	/// <summary>
 	/// Local forward axis. GetBorder rotates it into the stick's world direction.
 	/// </summary>
-	private Vector3 pNull = new Vector3 (0, 0, 100);
+	private Vector3 localForward = new Vector3 (0, 0, 100);
 
 	public void Reset()
 	{
@@ -38,14 +38,14 @@ public class Mikado : MonoBehaviour
 	void OnMouseDown ()
 	{
 		// Frozen games and sticks already moved ignore presses.
-		if(GameContext.isFrezzeGame || isMoved) return;
+		if(GameContext.isFreezeGame || isMoved) return;
 
 		transform.renderer.material.color = Color.gray;
 	}
 
     void OnMouseUp()
     {
-        if (GameContext.isFrezzeGame || isMoved) return;
+        if (GameContext.isFreezeGame || isMoved) return;
 
         // This text shows on every release in pick-a-loser, before the cancel check below.
         if(GameContext.gameMode == GameContext.MODE_PICKALOSER)
@@ -152,7 +152,7 @@ public class Mikado : MonoBehaviour
         {
             case GameContext.MODE_SINGLE:
             case GameContext.MODE_ARCADE:
-                GameContext.isFrezzeGame = true;
+                GameContext.isFreezeGame = true;
                 MenuGame.Instance.MenuEndGame.SetActive(true);
 
                 ShowAdmob.Instance.ShowInterstitial();
@@ -161,7 +161,7 @@ public class Mikado : MonoBehaviour
                 SoundManager.Instance.PlayGameOver();
                 break;
             case GameContext.MODE_COMPLETE:
-                GameContext.isFrezzeGame = true;
+                GameContext.isFreezeGame = true;
                 MenuGame.Instance.MComplete.NextPlayer();
                 SoundManager.Instance.PlayMove();
                 break;
@@ -214,7 +214,7 @@ public class Mikado : MonoBehaviour
         // carried along.
         if (mk.point == 20 && GameContext.gameMode == GameContext.MODE_PICKALOSER)
         {
-            GameContext.isFrezzeGame = true;
+            GameContext.isFreezeGame = true;
 
             MenuGame.Instance.OffAllMenu();
             MenuGame.Instance.MenuEndGame.SetActive(true);
@@ -237,7 +237,7 @@ public class Mikado : MonoBehaviour
     public MikadoBorder GetBorder()
     {
         Vector3 center = transform.position;
-        Vector3 direction = transform.rotation * pNull;
+        Vector3 direction = transform.rotation * localForward;
 
         return new MikadoBorder(center, direction);
     }

@@ -24,7 +24,7 @@ public class MikadoBorder
     /// tips.
     /// </summary>
     private float length = 9f;
-    private float radios = 0.5f;
+    private float radius = 0.5f;
     private float top_length = 1f;
 
     public MikadoBorder(Vector3 center, Vector3 direction)
@@ -51,11 +51,11 @@ public class MikadoBorder
         // Perpendicular to the stick in XZ.
         Vector2 normalDirect = new Vector2(-direction.z, direction.x);
 
-        Vector2 start1 = startTop2 + radios / normalDirect.magnitude * normalDirect;
-        Vector2 start2b = startTop2 - radios / normalDirect.magnitude * normalDirect;
+        Vector2 start1 = startTop2 + radius / normalDirect.magnitude * normalDirect;
+        Vector2 start2b = startTop2 - radius / normalDirect.magnitude * normalDirect;
 
-        Vector2 end1 = endTop2 + radios / normalDirect.magnitude * normalDirect;
-        Vector2 end2b = endTop2 - radios / normalDirect.magnitude * normalDirect;
+        Vector2 end1 = endTop2 + radius / normalDirect.magnitude * normalDirect;
+        Vector2 end2b = endTop2 - radius / normalDirect.magnitude * normalDirect;
 
         // Six segments form a hexagon. Example: at the origin with direction (0,0,1), the tips are
         // at z=±9 and the sides run along x=±0.5 from z=-8 to 8.

@@ -10,7 +10,7 @@ public class NewCameraZoom : MonoBehaviour
 	Vector3 moveVector = Vector2.zero;
 	Vector3 viewPoint = Vector3.zero;
 	
-	static float rotateSpead = 60;
+	static float rotateSpeed = 60;
 	
 	/// <summary>
 	/// One finger only records moveVector. A pinch changes the lens, not the position.
@@ -67,7 +67,7 @@ public class NewCameraZoom : MonoBehaviour
 		}
 		// Rotating about the camera's own position only turns it around world up. It does not
 		// orbit.
-		camera.transform.RotateAround(camera.transform.position, -Vector3.up, -angle * rotateSpead);
+		camera.transform.RotateAround(camera.transform.position, -Vector3.up, -angle * rotateSpeed);
 	}
 	
 	/// <summary>

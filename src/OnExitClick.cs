@@ -7,7 +7,7 @@ public class OnExitClick : MonoBehaviour
     /// </summary>
     void OnMouseUp()
     {
-        GameContext.isFrezzeGame = true;
+        GameContext.isFreezeGame = true;
         GameContext.isEndGame = true;
 
         MenuGame.Instance.OffAllMenu();

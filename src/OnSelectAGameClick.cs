@@ -14,7 +14,7 @@ public class OnSelectAGameClick : MonoBehaviour
     {
         gameObject.GetComponent<GUIText>().color = Color.white;
         // Freezing makes sticks ignore clicks while the main menu shows.
-        GameContext.isFrezzeGame = true;
+        GameContext.isFreezeGame = true;
 
         MenuGame.Instance.OffAllMenu();
         MenuGame.Instance.MenuMain.SetActive(true);

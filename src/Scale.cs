@@ -10,11 +10,11 @@ public class Scale : MonoBehaviour
 		// last.
 		GameContext.ratio = (float)(320 * Screen.width) / (float)(480 * Screen.height);
 
-        float yScale = transform.localScale.y * GameContext.ratio;
+        float xScale = transform.localScale.y * GameContext.ratio;
         float xPos = transform.localPosition.x * GameContext.ratio;
 
         // The x scale becomes the y scale times ratio, and z position is forced to 0.
-        transform.localScale = new Vector3(yScale, transform.localScale.y, 1);
+        transform.localScale = new Vector3(xScale, transform.localScale.y, 1);
         transform.localPosition = new Vector3(xPos, transform.localPosition.y, 0);
     }
 

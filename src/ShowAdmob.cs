@@ -121,7 +121,7 @@ public class ShowAdmob : MonoBehaviour
         }
     }
 
-    #region AdMod
+    #region AdMob
     /// <summary>
     /// All ad callbacks below only log to the Unity console.
     /// </summary>
@@ -156,7 +156,7 @@ public class ShowAdmob : MonoBehaviour
     }
     #endregion
 
-    #region interstial callback handlers
+    #region interstitial callback handlers
 
     public void HandleInterstitialLoaded(object sender, EventArgs args)
     {

@@ -31,7 +31,7 @@ public class ModeTests : Play
         Wait(30);
         Assert.Equal("END", Text("tooltip"));
         Assert.Equal("Time: 0.00", Text("arcadetime"));
-        Assert.True(Shows("playagain") && GameContext.isFrezzeGame);
+        Assert.True(Shows("playagain") && GameContext.isFreezeGame);
         int best = GameContext.scoreArcade;
         Restart();
         Click("arcade");
