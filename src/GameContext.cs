@@ -30,7 +30,7 @@ public class GameContext {
 	public static int bestScoreSingle = 0;
 	public static int bestScoreArcade = 0;
 	/// <summary>
-	/// Reset to 0 when a pile settles. MenuComplete compares it with 31.
+	/// Reset to 0 when a pile settles. MenuComplete compares it with NUM_MIKADOS.
 	/// </summary>
 	public static int numMoved = 0; 
 	public static float ratio;

@@ -134,15 +134,15 @@ public class GameManager : MonoBehaviour {
 		for(int q = 0; q < GameContext.NUM_MIKADOS; q++) {
 			mikados[q].gameObject.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			for(int k = q+1; k < GameContext.NUM_MIKADOS; k++) {
-				// Each pair is tested once (k > q) and recorded in both tables. Code 2 and code 1
-				// are mirror images, and any other value records nothing.
+				// Each pair is tested once (k > q) and recorded in both tables. SEC_UNDER and SEC_OVER
+				// are mirror images, and SEC_NO records nothing.
 				int sec = mikados[q].GetBorder().GetSecState(mikados[k].GetBorder());
-				if(sec == 2) {
+				if(sec == MikadoBorder.SEC_UNDER) {
 					System.Collections.ArrayList qArr = (System.Collections.ArrayList)matrixUps[q];
 					qArr.Add(k);
 					System.Collections.ArrayList kArr = (System.Collections.ArrayList)matrixBehinds[k];
 					kArr.Add(q);
-				}else if(sec == 1) {
+				}else if(sec == MikadoBorder.SEC_OVER) {
 					System.Collections.ArrayList kArr = (System.Collections.ArrayList)matrixUps[k];
 					kArr.Add(q);
 					System.Collections.ArrayList qArr = (System.Collections.ArrayList)matrixBehinds[q];

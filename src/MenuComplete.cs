@@ -88,9 +88,8 @@ public class MenuComplete : MonoBehaviour {
 			MenuGame.Instance.ShowText("END", Color.red);
 			EndGame();
 		} else {
-			// MAX_TIME_PER_ROUND is 31, the same value as NUM_MIKADOS. When it equals numMoved, a
-			// new pile is dealt.
-			if(GameContext.numMoved == MAX_TIME_PER_ROUND) {
+			// Once every stick has moved, a new pile is dealt.
+			if(GameContext.numMoved == GameContext.NUM_MIKADOS) {
 				GameManager.Instance.ContinueComplete();
 				isActiveTimer = false;
 			}
@@ -118,7 +117,7 @@ public class MenuComplete : MonoBehaviour {
 		}
 		scores[curPlayerNumberIndex] += mk.point;
 		Show();
-		if(GameContext.numMoved == MAX_TIME_PER_ROUND) {
+		if(GameContext.numMoved == GameContext.NUM_MIKADOS) {
 			GameManager.Instance.ContinueComplete();
 			isActiveTimer = false;
 		}

@@ -54,7 +54,7 @@ public class MenuTimer : MonoBehaviour
         // over.
         if (GameContext.scoreArcade == 0)
         {
-            GameContext.curDownTime = 31f;
+            GameContext.curDownTime = GameContext.MAX_TIME;
         }
 
         isActiveTimer = true;
@@ -68,8 +68,8 @@ public class MenuTimer : MonoBehaviour
     public void Reset()
     {
         isActiveTimer = false;
-        GameContext.curDownTime = 31f;
-        TScoreArcadeTimer.text = "Time: " + 31f;
+        GameContext.curDownTime = GameContext.MAX_TIME;
+        TScoreArcadeTimer.text = "Time: " + GameContext.MAX_TIME;
     }
 
 }

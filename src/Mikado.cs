@@ -103,14 +103,14 @@ public class Mikado : MonoBehaviour
 	                GameContext.bestScoreSingle = GameContext.scoreSingle ;
 	                    
 					// A new record is saved to PlayerPrefs on every improving pick.
-					PlayerPrefs.SetInt ("best_score_single", GameContext.bestScoreSingle);
+					PlayerPrefs.SetInt (GameContext.PREF_BEST_SCORE_SINGLE, GameContext.bestScoreSingle);
 
 	                GameManager.Instance.TBestScore.text = "Best: " + GameContext.bestScoreSingle;
 	            }
 
                 GameContext.countSingle++;
                 // Compared with ==, so this fires only on exactly the 31st pick.
-                if (GameContext.countSingle == 31)
+                if (GameContext.countSingle == GameContext.NUM_MIKADOS)
                 {
                     GameManager.Instance.ContinueSingle();
                 }
@@ -128,12 +128,12 @@ public class Mikado : MonoBehaviour
 			if (GameContext.bestScoreArcade < GameContext.scoreArcade)
 				{
 	                GameContext.bestScoreArcade = GameContext.scoreArcade;
-	                PlayerPrefs.SetInt("best_score_arcade", GameContext.bestScoreArcade);
+	                PlayerPrefs.SetInt(GameContext.PREF_BEST_SCORE_ARCADE, GameContext.bestScoreArcade);
 	                MenuGame.Instance.MTimer.TScoreArcadeBest.text = "Best: " + GameContext.bestScoreArcade;
 	            }
 
                 GameContext.countArcade++;
-                if (GameContext.countArcade == 31)
+                if (GameContext.countArcade == GameContext.NUM_MIKADOS)
                 {
                     GameManager.Instance.ContinueArcade();
                 }

@@ -35,7 +35,7 @@ public class SoundManager : MonoBehaviour
 
     void Start()
     {
-        isOffSound = PlayerPrefs.GetInt("on_off_sound");
+        isOffSound = PlayerPrefs.GetInt(GameContext.PREF_ON_OFF_SOUND);
 
         if (isOffSound == 0)
         {
@@ -111,6 +111,6 @@ public class SoundManager : MonoBehaviour
             StopAll();
         }
 
-        PlayerPrefs.SetInt("on_off_sound", isOffSound);
+        PlayerPrefs.SetInt(GameContext.PREF_ON_OFF_SOUND, isOffSound);
     }
 }

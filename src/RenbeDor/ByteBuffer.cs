@@ -56,7 +56,7 @@ namespace RenbeDor
 						for(int i =0;i< length ;i++){
 							temp[i] = buff[(beginIndex+i)%size];
 							//decrypt data
-							if(i >=4 && tag != 268435457){
+							if(i >=4 && tag != MessageTags.SC_VALIDATION_CODE){
 								temp[i] = (byte)((temp[i] ^ ConnectionManager.Instance.validationCode) & 0xFF);
 							}
 						}

@@ -25,7 +25,7 @@ namespace RenbeDor
         public static string deviceInfo;
 
         /// <summary>
-        /// Holds MessageIn objects; RenbeDorMain.Update takes one from the end each frame.
+        /// Holds MessageIn objects; RenbeDorMain.Update takes one from the front each frame.
         /// </summary>
         public static ArrayList listMI = new ArrayList();
 

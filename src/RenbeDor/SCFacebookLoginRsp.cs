@@ -13,7 +13,7 @@ public class SCFacebookLoginRsp : MessageInCore {
 	public override void execute () {
 	    DataManager.Instance.SaveString ("username", username);
 		DataManager.Instance.SaveString ("password", password);
-		DataManager.Instance.SaveInt ("usertype", 1);
+		DataManager.Instance.SaveInt ("usertype", RenbeDorContext.TYPE_LOGIN_FB);
 		DataManager.Instance.SaveString ("fullname", fullname);
 
 		RenbeDorContext.username = username;
