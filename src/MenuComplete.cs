@@ -137,7 +137,7 @@ public class MenuComplete : MonoBehaviour {
 	void ShowTime() {
 		int sec = (int)countDownTime;
 		// ms is hundredths. For 7.05, this shows "7.05" because a single digit is zero-padded.
-		int ms = (int)(((float)countDownTime - sec) *100);
+		int ms = (int)((countDownTime - sec) *100);
 		TTimer.text = "Time: "+sec+"."+(ms >= 10 ? "" + ms : "0"+ms);
 	}
 }

@@ -139,8 +139,7 @@ public class OrbitCamera : MonoBehaviour
 		if (float.IsNaN(deltaTimeRatio) || float.IsInfinity(deltaTimeRatio))
 			deltaTimeRatio = 1f;
 
-		var rv = aT.deltaPosition;
-		return rv * deltaTimeRatio;
+		return aT.deltaPosition * deltaTimeRatio;
 	}
 
 	void ZoomOnOtherDevice()

@@ -47,7 +47,7 @@ public class RenbeDorMain : MonoBehaviour
     {        
         // Width-to-height ratio relative to a 640x960 baseline: 640x960 gives 1.0, and 1080x1920
         // gives 1036800 / 1228800 = 0.84375.
-        ratio = (float)(Screen.width * 960) / (float)(Screen.height * 640);
+        ratio = (float)(Screen.width * 960) / (Screen.height * 640);
         RenbeDorContext.imei = SystemInfo.deviceUniqueIdentifier;
         RenbeDorContext.deviceInfo = string.Format(
             "deviceModel:{0}, deviceName:{1}, deviceType:{2}, operatingSystem:{3}, systemMemorySize:{4}",

@@ -8,7 +8,7 @@ public class Scale : MonoBehaviour
 		// Aspect relative to a 480x320 landscape screen: 960x640 gives 1, 1136x640 about 1.18.
 		// ScaleText also writes GameContext.ratio, so the value left is from whichever Start ran
 		// last.
-		GameContext.ratio = (float)(320 * Screen.width) / (float)(480 * Screen.height);
+		GameContext.ratio = (float)(320 * Screen.width) / (480 * Screen.height);
 
         float xScale = transform.localScale.y * GameContext.ratio;
         float xPos = transform.localPosition.x * GameContext.ratio;

@@ -109,8 +109,7 @@ public class ShowAdmob : MonoBehaviour
         {
             // Integer Range excludes the upper bound, so each loaded ad shows with one-in-two
             // chance.
-            int int_value = UnityEngine.Random.Range(0, 2);
-            if (int_value == 0)
+            if (UnityEngine.Random.Range(0, 2) == 0)
             {
                 interstitial.Show();
             }

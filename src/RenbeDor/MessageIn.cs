@@ -49,8 +49,7 @@ namespace RenbeDor
 				value[i] = data[curIndex+i];
 			}
 			curIndex +=length;
-			String st =  Encoding.UTF8.GetString (value);
-			return st;
+			return Encoding.UTF8.GetString (value);
 		}
 		
 		public int readInt(){
